@@ -337,6 +337,7 @@ public class GunListPanel : MonoBehaviour {
                 if (detailItem != null) {
                     string detailProductId = IapController.getProductId(detailItem.info.gunId.ToString());
                     if (productId == detailProductId) {
+                        detailItem.unlockGunByIap();
 			            refreshGunDetail(detailItem);
                     }
                 }
@@ -353,7 +354,7 @@ public class GunListPanel : MonoBehaviour {
      */
     private void didTianChao_paySuccess(int gunId) {
         if (gunId == detailItem.info.gunId) {
-            detailItem.info.unlock = true;
+            detailItem.unlockGunByIap();
             refreshGunDetail(detailItem);
         }
     }

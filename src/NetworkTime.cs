@@ -16,6 +16,8 @@ public class NetworkTime : MonoBehaviour
 
     public static DateTime Now;   // Now
 
+    public string server = "time1.aliyun.com";   // NTP server
+
     public string timeStr;
     public DateTime lastPauseDate;
     public DateTime lastUpdateDate;
@@ -135,7 +137,7 @@ public class NetworkTime : MonoBehaviour
 
         try
         {
-            var addresses = Dns.GetHostEntry("time1.aliyun.com").AddressList;
+            var addresses = Dns.GetHostEntry(server).AddressList;
             // Only the first resolved address is tried, and the socket below is IPv4 only.
             var endPoint = new IPEndPoint(addresses[0], 123);
             Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
