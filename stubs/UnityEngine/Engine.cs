@@ -1,4 +1,6 @@
-// Not the engine's own API: the host-facing entry of the engine stand-in. It runs frames (Start, physics,
+// Stand-in for the engine's frame loop and its small services (Time, Input, Screen, Application, Resources,
+// PlayerPrefs in memory, JsonUtility over System.Text.Json, Debug to standard error, SceneManager).
+// Engine itself is not the engine's API: it is the host-facing entry that runs frames (Start, physics,
 // Update, coroutines, sound, end-of-frame destruction), builds scenes by name and keeps the assets that
 // Resources.Load finds.
 using System;
@@ -368,9 +370,7 @@ namespace UnityEngine
         public static void SetString(string key, string value) { prefs[key] = value; }
         public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out var v) ? (int)v : defaultValue;
         public static void SetInt(string key, int value) { prefs[key] = value; }
-        public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
     }
 
     public static class JsonUtility

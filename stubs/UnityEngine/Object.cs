@@ -90,7 +90,6 @@ namespace UnityEngine
         public static GameObject Find(string name) => Engine.allObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public T GetComponentInParent<T>()
         {

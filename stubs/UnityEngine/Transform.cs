@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         private Transform parentTransform;
@@ -77,17 +75,6 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                t = t.children.Find(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 inParent = localPosition + localRotation * Vector3.Scale(localScale, p);
@@ -109,20 +96,16 @@ namespace UnityEngine
             if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, Vector3.up);
         }
 
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        public void Rotate(Vector3 eulers)
         {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
+            localRotation = localRotation * Quaternion.Euler(eulers);
         }
 
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        public void Translate(float x, float y, float z)
         {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
+            position += rotation * new Vector3(x, y, z);
         }
-
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
     }
 }
