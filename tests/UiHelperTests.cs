@@ -57,7 +57,8 @@ public class UiHelperTests
     public void LoadsBundledPrefabsAndCreatesUIFromResources()
     {
         Game.start(SceneName.main);
-        Assert.Same(Resources.Load("bundles/Bullet/Prefabs/3101"), CommonUI.loadPrefabFromAssetBundle("Bullet", "3101"));
+        Assert.Same(Resources.Load("bundles/Bullet/Prefabs/210001"), CommonUI.loadPrefabFromAssetBundle("Bullet", "210001"));
+        Assert.NotNull(Resources.Load("bundles/Bullet/Prefabs/210001"));
         var model = new GameObject("model");
         Engine.RegisterAsset("bundles/Character/101/101Color2@Prefab", model);
         Assert.Same(model, CommonUI.loadCharacterModelFromAssetBundle(101, 2));
