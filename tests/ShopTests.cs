@@ -3,7 +3,7 @@ using Xunit;
 
 public class ShopTests
 {
-    private static GunListPanel panel => GameObject.Find("GunListPanel").GetComponent<GunListPanel>();
+    private static GunListPanel panel => GameObject.Find("gunPanel").GetComponent<GunListPanel>();
     private static GunInfo shown => panel.detailItem.info;
 
     private static void center(string gunName)
@@ -112,12 +112,12 @@ public class ShopTests
         Game.click("selectBtn");
         Game.wait(0.1f);
         Assert.Equal(GunDefine.kWeaponID_Crossbow_3301, Game.main.gun.gunId);
-        Assert.Null(Game.find("GunListPanel"));
+        Assert.Null(Game.find("gunPanel"));
 
         Game.start(SceneName.weaponShop);
         Game.click("backBtn");
         Game.wait(0.1f);
-        Assert.Null(Game.find("GunListPanel"));
+        Assert.Null(Game.find("gunPanel"));
         Assert.NotNull(Game.find("AppRoot"));
     }
 }

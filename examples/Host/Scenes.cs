@@ -157,7 +157,7 @@ public static class Scenes
         WeaponShopSceneController ctrl = child(ui, "WeaponShopSceneController").AddComponent<WeaponShopSceneController>();
         ctrl.backBtn = widget<UISprite>(ui, "backBtn").gameObject;
 
-        GameObject panelObj = child(ui, "GunListPanel");
+        GameObject panelObj = child(ui, "gunPanel");
         GunListPanel panel = ctrl.gunPanel = panelObj.AddComponent<GunListPanel>();
         panel.scrollview = child(panelObj, "scrollview").AddComponent<MyScrollView>();
         GameObject container = child(panel.scrollview.gameObject, "container");
@@ -170,8 +170,6 @@ public static class Scenes
 
         panel.gunNameLabel = widget<UILabel>(panelObj, "gunNameLabel");
         panel.descriptionLabel = widget<UILabel>(panelObj, "descriptionLabel");
-        panel.unlockPriceLabel = widget<UILabel>(panelObj, "unlockPriceLabel");
-        panel.iapUnlockPriceLabel = widget<UILabel>(panelObj, "iapUnlockPriceLabel");
         panel.damageUpItem = upgradeItem(panelObj, "damageUpItem");
         panel.intervalUpItem = upgradeItem(panelObj, "intervalUpItem");
         panel.chargeTimeUpItem = upgradeItem(panelObj, "chargeTimeUpItem");
@@ -183,6 +181,8 @@ public static class Scenes
         panel.selectBtn = widget<UISprite>(panelObj, "selectBtn").gameObject;
         panel.unlockBtn = widget<UISprite>(panelObj, "unlockBtn").gameObject;
         panel.iapUnlockBtn = widget<UISprite>(panelObj, "iapUnlockBtn").gameObject;
+        panel.unlockPriceLabel = widget<UILabel>(panel.unlockBtn, "unlockPriceLabel");
+        panel.iapUnlockPriceLabel = widget<UILabel>(panel.iapUnlockBtn, "iapUnlockPriceLabel");
 
         MoneyNode money = child(ui, "MoneyNode").AddComponent<MoneyNode>();
         money.coinLabel = widget<UILabel>(money.gameObject, "coinLabel");
