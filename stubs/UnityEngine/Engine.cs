@@ -198,7 +198,6 @@ namespace UnityEngine
                 case WaitForSeconds _: return Time.time + 1e-4 >= c.resumeAt;
                 case WaitUntil w: return w.predicate();
                 case WaitWhile w: return !w.predicate();
-                case Coroutine inner: return inner.done;
                 default: return true;
             }
         }
@@ -220,18 +219,6 @@ namespace UnityEngine
                 return;
             }
             if (c.routine.Current is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
-            else if (c.routine.Current is IEnumerator nested)
-            {
-                var inner = c.owner.StartCoroutine(nested);
-                c.routine = wrap(c.routine, inner);
-            }
-        }
-
-        // Waits for a nested routine, then goes on with the outer one.
-        private static IEnumerator wrap(IEnumerator outer, Coroutine inner)
-        {
-            yield return inner;
-            while (outer.MoveNext()) yield return outer.Current;
         }
 
         // ---- instantiate and destroy
@@ -281,10 +268,6 @@ namespace UnityEngine
                 case null: return null;
                 case Object o: return map.TryGetValue(o, out var c) ? c : o;
                 case string _: return v;
-                case Array a:
-                    var arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-                    for (int i = 0; i < a.Length; i++) arr.SetValue(copyValue(a.GetValue(i), map), i);
-                    return arr;
                 case IList l when v.GetType().IsGenericType:
                     var list = (IList)Activator.CreateInstance(v.GetType());
                     foreach (var x in l) list.Add(copyValue(x, map));
