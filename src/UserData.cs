@@ -49,7 +49,7 @@ public class UserData {
 			},
 			new GunInfo {
 				gunId = GunDefine.kWeaponID_Launcher_3201, gunName = "Launcher", description = "Fire rockets that set enemies burning.",
-				unlock = false, unlockPrice = 3000, unlockRmb = 600,
+				unlock = false, unlockPrice = 1000, unlockRmb = 600,
 				damageBase = 200, damageStep = 25, damageUpPrice = 300,
 				intervalBase = 1f, intervalStep = -0.05f, intervalUpPrice = 300,
 				chargeTimeBase = 1.5f, chargeTimeStep = -0.08f, chargeTimeUpPrice = 300,

@@ -21,7 +21,7 @@ public class ShopTests
 
         center("Launcher");
         Assert.Equal("Launcher", Game.text("gunNameLabel"));
-        Assert.Equal("3000", Game.text("unlockPriceLabel"));
+        Assert.Equal("1000", Game.text("unlockPriceLabel"));
         Assert.Equal("", Game.text("iapUnlockPriceLabel"));
         Assert.False(panel.selectBtn.activeSelf);
         Assert.True(panel.damageUpItem.lockNode.activeSelf);
@@ -65,13 +65,14 @@ public class ShopTests
         Game.start(SceneName.weaponShop);
         center("Launcher");
         Game.click("unlockBtn");
-        Assert.False(shown.unlock);
-
-        UserData.current.coin = 5000;
-        Game.click("unlockBtn");
         Assert.True(UserData.load().gunList[1].unlock);
-        Assert.Equal(2000, UserData.current.coin);
+        Assert.Equal(1000, UserData.current.coin);
         Assert.True(panel.selectBtn.activeSelf);
+
+        center("Crossbow");
+        Game.click("unlockBtn");
+        Assert.False(shown.unlock);
+        Assert.Equal(1000, UserData.current.coin);
     }
 
     [Fact]
