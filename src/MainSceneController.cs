@@ -56,11 +56,6 @@ public class MainSceneController : MonoBehaviour
         }
     }
 
-    // Update is called once per frame
-    void Update()
-    {
-    }
-
     // Holding fire charges the gun; releasing fires.
     private void didPressFireBtn(GameObject btn, bool isPressed)
     {

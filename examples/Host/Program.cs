@@ -40,7 +40,6 @@ public static class Program
 
     public static void run(string[] cmd)
     {
-        GameObject target = cmd.Length > 1 ? GameObject.Find(cmd[1]) : null;
         switch (cmd[0])
         {
             case "wait": wait(number(cmd[1])); return;
@@ -53,6 +52,7 @@ public static class Program
                 foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>()) t.SendMessage("OnApplicationPause", cmd[0] == "pause");
                 return;
         }
+        GameObject target = cmd.Length > 1 ? GameObject.Find(cmd[1]) : null;
         if (target == null)
         {
             Console.WriteLine("no such object: " + string.Join(" ", cmd.Skip(1)));

@@ -21,8 +21,6 @@ public class UIEventListener : MonoBehaviour
 
     public static UIEventListener Get(GameObject go)
     {
-        UIEventListener listener = go.GetComponent<UIEventListener>();
-        if (listener == null) listener = go.AddComponent<UIEventListener>();
-        return listener;
+        return NGUITools.AddMissingComponent<UIEventListener>(go);
     }
 }
