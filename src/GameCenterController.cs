@@ -167,8 +167,11 @@ public class GameCenterController : MonoBehaviour
 
         Social.ReportProgress(achievement.id, achievement.progress, (success)=>
         {
-            achievement.completed = true;
-            Debug.LogFormat("achieve id:{0} report success", achievement.id);
+            if (success)
+            {
+                achievement.completed = true;
+                Debug.LogFormat("achieve id:{0} report success", achievement.id);
+            }
         });
     }
 }

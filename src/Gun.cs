@@ -80,8 +80,8 @@ public class Gun : MonoBehaviour
         if (animator != null)
         {
             // Scales the charge animation so it lasts chargeTime seconds, e.g. chargeTime 0.5
-            // plays it at double speed.
-            animator.SetFloat("ChargeSpeed", 1f / gunInfo.chargeTime);
+            // plays it at double speed; with chargeTime 0 it plays at its own speed.
+            animator.SetFloat("ChargeSpeed", gunInfo.chargeTime > 0 ? 1f / gunInfo.chargeTime : 1f);
         }
     }
 

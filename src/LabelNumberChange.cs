@@ -39,6 +39,7 @@ public class LabelNumberChange : MonoBehaviour
 		// Coroutines cannot run on inactive objects, so the final value is set at once.
 		if(gameObject.activeInHierarchy)
 		{
+			StopAllCoroutines();
 			StartCoroutine(changeTask());
 		}
 		else

@@ -140,7 +140,7 @@ public class NetworkTime : MonoBehaviour
             var addresses = Dns.GetHostEntry(server).AddressList;
             // Only the first resolved address is tried, and the socket below is IPv4 only.
             var endPoint = new IPEndPoint(addresses[0], 123);
-            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            using Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             socket.Connect(endPoint);
             // The timeout is set before Receive so a lost UDP reply fails after 3 s instead of
             // blocking the caller.
