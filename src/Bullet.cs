@@ -34,7 +34,7 @@ public class Bullet : MonoBehaviour
         {
             Destroy(model);
         }
-        GameObject prefab = CommonUI.loadPrefabFromAssetBundle("Bullet", gun.gunInfo.bulletId.ToString());
+        GameObject prefab = CommonUI.loadPrefabFromAssetBundle(BundleFolderName.bullet, gun.gunInfo.bulletId.ToString());
         if (null == prefab)
         {
             return;
@@ -243,7 +243,7 @@ public class Bullet : MonoBehaviour
 
     private void playHitEnemyEffect()
     {
-        GameObject prefab = CommonUI.loadPrefabFromAssetBundle("Effects", "HitEnemyEffect");
+        GameObject prefab = CommonUI.loadPrefabFromAssetBundle(BundleFolderName.effect, "HitEnemyEffect");
         if (null != prefab)
         {
             GameObject effect = Instantiate<GameObject>(prefab);
@@ -255,7 +255,7 @@ public class Bullet : MonoBehaviour
 
     private void playHitObstacleEffect()
     {
-        GameObject prefab = CommonUI.loadPrefabFromAssetBundle("Effects", "HitObstacleEffect");
+        GameObject prefab = CommonUI.loadPrefabFromAssetBundle(BundleFolderName.effect, "HitObstacleEffect");
         if (null != prefab)
         {
             GameObject effect = Instantiate<GameObject>(prefab);
@@ -267,7 +267,7 @@ public class Bullet : MonoBehaviour
 
     private void playExplodeEffect()
     {
-        GameObject prefab = CommonUI.loadPrefabFromAssetBundle("Effects", "RocketExplodeEffect");
+        GameObject prefab = CommonUI.loadPrefabFromAssetBundle(BundleFolderName.effect, "RocketExplodeEffect");
         if (null != prefab)
         {
             GameObject effect = Instantiate<GameObject>(prefab);

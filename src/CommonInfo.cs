@@ -37,7 +37,7 @@ public class CommonInfo
 		}
 		else
 		{
-			return Localization.Get("unknown");
+			return Localization.Get(LocalizationKey.Common.unknown);
 		}
 	}
 

@@ -22,7 +22,7 @@ public class Debuff : MonoBehaviour
         target.debuffList.Add(this);
         target.refreshMoveSpeed();
 
-        GameObject prefab = CommonUI.loadPrefabFromAssetBundle("Effects", effectName);
+        GameObject prefab = CommonUI.loadPrefabFromAssetBundle(BundleFolderName.effect, effectName);
         if (null != prefab)
         {
             GameObject effect = Instantiate<GameObject>(prefab);

@@ -41,7 +41,7 @@ public class EnemyAI_SpeedUpAfterHurt : EnemyAI_Hurt
 	/// </summary>
 	private void playAloneEffect(string effectName, float duration)
 	{
-		GameObject prefab = CommonUI.loadPrefabFromAssetBundle("Effects", effectName);
+		GameObject prefab = CommonUI.loadPrefabFromAssetBundle(BundleFolderName.effect, effectName);
 		if(prefab != null)
 		{
 			GameObject go = GameObject.Instantiate(prefab, enemy.model.transform.position, enemy.model.transform.rotation) as GameObject;

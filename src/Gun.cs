@@ -62,7 +62,7 @@ public class Gun : MonoBehaviour
             Destroy(model);
         }
         // 创建新武器
-        GameObject prefab = CommonUI.loadPrefabFromAssetBundle("Gun", gunId.ToString());
+        GameObject prefab = CommonUI.loadPrefabFromAssetBundle(BundleFolderName.gun, gunId.ToString());
         if (null == prefab)
         {
             return;
@@ -435,7 +435,7 @@ public class Gun : MonoBehaviour
 
     private void castSkill_frozen()
     {
-        GameObject prefab = CommonUI.loadPrefabFromAssetBundle("Effects", "UltimateFrozenEffect");
+        GameObject prefab = CommonUI.loadPrefabFromAssetBundle(BundleFolderName.effect, "UltimateFrozenEffect");
         if (null != prefab)
         {
             GameObject effect = Instantiate<GameObject>(prefab);

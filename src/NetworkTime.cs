@@ -116,7 +116,7 @@ public class NetworkTime : MonoBehaviour
         if (Now.Day != lastUpdateDate.Day)
         {
             UnityEngine.Debug.Log("A New Day Has Come");
-            NotificationCenter.DefaultCenter().postNotification("refreshDailyData");
+            NotificationCenter.DefaultCenter().postNotification(NotificationName.refreshDailyData);
         }
         lastUpdateDate = Now;
     }

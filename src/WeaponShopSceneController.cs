@@ -17,7 +17,7 @@ public class WeaponShopSceneController : MonoBehaviour {
 
 	private void didPressBackBtn(GameObject btn)
 	{
-        Director.popScene("WeaponShopScene");
+        Director.popScene(SceneName.weaponShop);
 	}
 
 	public GameObject backBtn;
