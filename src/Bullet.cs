@@ -39,7 +39,7 @@ public class Bullet : MonoBehaviour
         {
             return;
         }
-        model = Instantiate(prefab) as GameObject;
+        model = Instantiate(prefab);
         CommonUI.addChild(gameObject, model);
     }
 
@@ -64,7 +64,7 @@ public class Bullet : MonoBehaviour
             Rigidbody r = GetComponent<Rigidbody>();
             FirstPersonCamera gameCamera = MainSceneController.current.gameCamera;
             // Impulse scales with charge, e.g. shootPower 100 at chargeRate 0.2 gives 20.
-            Vector3 force = transform.forward * (float)gun.gunInfo.shootPower * chargeRate;
+            Vector3 force = transform.forward * gun.gunInfo.shootPower * chargeRate;
             r.AddForce(force, ForceMode.Impulse);
 
             if (null != pursueTarget)

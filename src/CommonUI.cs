@@ -278,8 +278,7 @@ public static class CommonUI
     /// </summary>
     public static void xlookAt(this GameObject obj, Vector3 worldPos)
     {
-        var fake_pos = worldPos;
-        obj.transform.LookAt(fake_pos);
+        obj.transform.LookAt(worldPos);
         obj.transform.Rotate(new Vector3(0, -90f, 0f));
     }
 

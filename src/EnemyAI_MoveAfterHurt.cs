@@ -51,7 +51,7 @@ public class EnemyAI_MoveAfterHurt : BehaviorDesigner.Runtime.Tasks.Action
 			enemy.model.setWalking(false);
 			enemy.model.recoverActState();
 
-			enemy.isHurting = false; ;
+			enemy.isHurting = false;
 		});
 	}
 	

@@ -67,7 +67,7 @@ public class Gun : MonoBehaviour
         {
             return;
         }
-        model = Instantiate(prefab) as GameObject;
+        model = Instantiate(prefab);
         CommonUI.addChild(gameObject, model);
 
         // 设置射击特效
@@ -118,7 +118,7 @@ public class Gun : MonoBehaviour
                 }
                 else
                 {
-                    Vector3 endPoint = gameCamera.transform.position + gameCamera.transform.forward * (float)gunInfo.shootRange;
+                    Vector3 endPoint = gameCamera.transform.position + gameCamera.transform.forward * gunInfo.shootRange;
                     Vector3 direction = endPoint - ctrl.bulletOrigin.transform.position;
 
                     bullet.transform.forward = direction.normalized;

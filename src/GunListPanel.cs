@@ -190,8 +190,7 @@ public class GunListPanel : MonoBehaviour {
 			refreshGunDetail(detailItem);
 
 			// 播个音效
-			var player = AudioPlayer.current;
-        	player.playSound("UpgradeGun", 1);
+			AudioPlayer.current.playSound("UpgradeGun", 1);
 		}
     }
     
@@ -214,8 +213,7 @@ public class GunListPanel : MonoBehaviour {
 			refreshGunDetail(detailItem);
 			
 			// 播个音效
-			var player = AudioPlayer.current;
-			player.playSound("UpgradeGun", 1);
+			AudioPlayer.current.playSound("UpgradeGun", 1);
 		}
     }
     
@@ -238,8 +236,7 @@ public class GunListPanel : MonoBehaviour {
 			refreshGunDetail(detailItem);
 			
 			// 播个音效
-			var player = AudioPlayer.current;
-			player.playSound("UpgradeGun", 1);
+			AudioPlayer.current.playSound("UpgradeGun", 1);
 		}
 
     }
@@ -263,8 +260,7 @@ public class GunListPanel : MonoBehaviour {
 			refreshGunDetail(detailItem);
 			
 			// 播个音效
-			var player = AudioPlayer.current;
-			player.playSound("UpgradeGun", 1);
+			AudioPlayer.current.playSound("UpgradeGun", 1);
 		}
     }
     

@@ -91,7 +91,7 @@ public class NetworkTime : MonoBehaviour
         {
             _timer = new System.Timers.Timer(1000);
             _timer.AutoReset = true;
-            _timer.Elapsed += new System.Timers.ElapsedEventHandler(update_1s);
+            _timer.Elapsed += update_1s;
         }
         _timer.Start();
     }
