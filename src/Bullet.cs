@@ -178,17 +178,17 @@ public class Bullet : MonoBehaviour
         {
             for (int i = 0; i < components.Length; ++i)
             {
-                Enemy rt = components[i];
+                Enemy enemy = components[i];
 
-                Vector3 dst = rt.transform.position;
+                Vector3 dst = enemy.transform.position;
                 // The distance is measured to the closest point on the enemy's vertical span from
                 // its base to base + height.
-                dst.y = Mathf.Clamp(transform.position.y, dst.y, dst.y + rt.height);
+                dst.y = Mathf.Clamp(transform.position.y, dst.y, dst.y + enemy.height);
 
                 float dis = Vector3.Distance(transform.position, dst);
                 if (dis <= range)
                 {
-                    nearEnemyList.Add(rt);
+                    nearEnemyList.Add(enemy);
                 }
             }
         }

@@ -51,20 +51,19 @@ public static class CommonUI
 	/// </summary>
 	public static void enableButton(this GameObject obj, bool ena, bool recursively = false)
 	{
-		UIButtonScale speScale = obj.GetComponent<UIButtonScale>();
-		if(speScale != null)
+		UIButtonScale buttonScale = obj.GetComponent<UIButtonScale>();
+		if(buttonScale != null)
 		{
-			speScale.enabled = ena;
+			buttonScale.enabled = ena;
 		}
 			
-		UIPlaySound p = obj.GetComponent<UIPlaySound>();
-		if(p != null)
+		UIPlaySound clickSound = obj.GetComponent<UIPlaySound>();
+		if(clickSound != null)
 		{
-			p.enabled = ena;
+			clickSound.enabled = ena;
 		}
 
-		// The recursive form tints every sprite and label below obj, including inactive-safe
-		// lookups only for active children.
+		// The recursive form tints every active sprite and label below obj.
 		if(recursively)
 		{
 			UISprite[] spriteList = obj.GetComponentsInChildren<UISprite>();

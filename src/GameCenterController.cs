@@ -88,16 +88,16 @@ public class GameCenterController : MonoBehaviour
     {
     }
 
-    public void reportHighCombo(int bestTime)
+    public void reportHighCombo(int highCombo)
     {
         if (!isValid())
             return;
         if (!Social.localUser.authenticated)
             return;
         if (Application.platform == RuntimePlatform.Android)
-            Social.ReportScore(bestTime, "ANDROID_LEADERBOARD_COMBO_ID",  didReportHighCombo);
+            Social.ReportScore(highCombo, "ANDROID_LEADERBOARD_COMBO_ID",  didReportHighCombo);
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
-            Social.ReportScore(bestTime, "IOS_LEADERBOARD_COMBO_ID", didReportHighCombo);
+            Social.ReportScore(highCombo, "IOS_LEADERBOARD_COMBO_ID", didReportHighCombo);
     }
 
     private void didReportHighCombo(bool success)

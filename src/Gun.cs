@@ -330,13 +330,13 @@ public class Gun : MonoBehaviour
         {
             for (int i = 0; i < components.Length; ++i)
             {
-                Enemy rt = components[i];
-                float dis = Vector3.Distance(ctrl.bulletOrigin.transform.position, rt.transform.position);
+                Enemy enemy = components[i];
+                float dis = Vector3.Distance(ctrl.bulletOrigin.transform.position, enemy.transform.position);
                 // Starting from shootRange means only enemies within range qualify; each closer
                 // match tightens the limit.
-                if (rt.hp > 0 && CommonUI.isObjectInView(rt.gameObject) && dis <= targetDis)
+                if (enemy.hp > 0 && CommonUI.isObjectInView(enemy.gameObject) && dis <= targetDis)
                 {
-                    nearstEnemy = rt;
+                    nearstEnemy = enemy;
                     targetDis = dis;
                 }
             }
